@@ -83,6 +83,7 @@ public class TurretScript : MonoBehaviour
             // The shot is handed this turret's tag so it can skip whatever carries that tag.
             shot.GetComponent<ShotScript>().doNotHit = gameObject.tag;
             lastTimeShot = Time.time;
+            PlaySound(turretShootSound);
             
             //flip shot sprite if shot direction is left
             if (dirInt < 0)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScoreScript : MonoBehaviour
+{
+    public static int scoreValue = 0;
+}
