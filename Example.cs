@@ -13,7 +13,7 @@ public static class Example
     public static TurretScript Turret()
     {
         var shot = new GameObject(typeof(SpriteRenderer), typeof(ShotScript));
-        shot.SetActive(false);
+        GameObject.scene.Remove(shot);
         var turret = Put("Turret", 0, typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(TurretScript)).GetComponent<TurretScript>();
         new GameObject().transform.SetParent(turret.transform);
         turret.turretShot = shot.transform;

@@ -113,7 +113,7 @@ public class TurretScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Shot"))
+        if (other.CompareTag("Shot") && numTurretLives > 0)
         {
             numTurretLives--;
             // At the default of 3 lives the third Shot hit destroys the turret and adds 10 to the

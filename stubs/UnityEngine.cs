@@ -57,13 +57,6 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    public void SetActive(bool value)
-    {
-        scene.Remove(this);
-        if (value)
-            scene.Add(this);
-    }
-
     public void SendMessage(string methodName, params object[] value)
     {
         foreach (var component in components)

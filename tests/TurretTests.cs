@@ -32,7 +32,7 @@ public class TurretTests
     public void ThirdShotDestroysTurretForTenPoints()
     {
         var score = ScoreScript.scoreValue;
-        foreach (var (tag, lives) in new[] { ("Shot", 2), ("Player", 2), ("Shot", 1), ("Shot", 0) })
+        foreach (var (tag, lives) in new[] { ("Shot", 2), ("Player", 2), ("Shot", 1), ("Shot", 0), ("Shot", 0) })
         {
             turret.gameObject.SendMessage("OnTriggerEnter", Example.Put(tag, 9).GetComponent<Collider>());
             Assert.Equal(lives, turret.numTurretLives);
