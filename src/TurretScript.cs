@@ -98,14 +98,14 @@ public class TurretScript : MonoBehaviour
 
     }
 
-    void PlaySound(AudioClip soundName)
+    void PlaySound(AudioClip sound)
     {
 
         var soundComp = this.GetComponent<AudioSource>();
         // A clip already playing is not restarted, so repeated calls do not stutter it.
-        if (!soundComp.isPlaying || soundComp.clip!=soundName)
+        if (!soundComp.isPlaying || soundComp.clip!=sound)
         {
-            soundComp.clip = soundName;
+            soundComp.clip = sound;
             soundComp.Play();
         }
 
